@@ -55,11 +55,11 @@ public class ManControl : MonoBehaviour
 	{
 		transform.parent = null;
 		Destroy(GetComponent<HingeJoint2D>());
-		rigidbody2D.mass = 0.6f;
 		foreach (Rigidbody2D l in m_Limbs)
 		{
 			l.mass = 0.2f;
 		}
+		rigidbody2D.mass = 0.6f;
 
         rigidbody2D.AddForce(new Vector2(Force.x * (m_GlobalSpeed / m_DefaultGlobalSpeed), Force.y + Random.Range(-20f, 20f)));
 		rigidbody2D.AddTorque(2 + Random.Range(-0.2f, 0.2f));
