@@ -98,7 +98,7 @@ public static class Scenes
 
 		GameObject ground = Make("Ground", 0, -5, "Ground");
 		ground.layer = LayerMask.NameToLayer("Ground2D");
-		Box(ground, 40, 2, false);
+		Box(ground, 60, 2, false);
 
 		var explosions = new GameObject[4];
 		for (int i = 0; i < 4; i++)
@@ -140,6 +140,7 @@ public static class Scenes
 		results.mUIBackground = new Texture2D("results background");
 		Scoring scoring = Make("Scoring", tag: "Scoring").AddComponent<Scoring>();
 		results.m_scoring = scoring;
+		controller.EndUI = results;
 
 		ParalexBackgroundScript parallax = Make("Parallax", tag: "ParalexBackground").AddComponent<ParalexBackgroundScript>();
 		parallax.bathControler = controller;
@@ -157,7 +158,9 @@ public static class Scenes
 		midground2.Option3 = new Sprite("midground 3");
 		midground2.Option4 = new Sprite("midground 4");
 		midground2.EndSprite = new Sprite("finish line");
-		midground2.iterations = 3;
+		// Ten wraps, not three: a race of three ends before a second hazard can arrive, and the
+		// third hit (DNQ) could never happen.
+		midground2.iterations = 10;
 		midground2.parallaxControler = parallax;
 		midground2.EndUI = results;
 
