@@ -62,17 +62,32 @@ public abstract class GameTest : IDisposable
 			Engine.Frame();
 	}
 
+	/// <summary>Runs frames until the condition holds, for ten seconds at most.</summary>
+	protected static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 500 && !done(); i++)
+			Engine.Frame();
+		Assert.True(done());
+	}
+
+	/// <summary>One frame, pressing space as a player would when a hazard is 8 to 10 units ahead of the tub.</summary>
+	protected static void Dodge()
+	{
+		float tub = Engine.Objects.First(g => g.name == "Bathtub").transform.position.x;
+		if (GameObject.FindGameObjectsWithTag("Hazzard").Any(h => h.transform.position.x - tub > 8 && h.transform.position.x - tub < 10))
+			Engine.Space();
+		Engine.Frame();
+	}
+
 	/// <summary>Loads the race, plays the intro, presses space up to that many frames, and returns at launch.</summary>
 	protected static ParalexBackgroundScript Launch(int presses)
 	{
 		Engine.Load(1);
 		PushController bar = Find<PushController>();
-		while (!bar.enabled)
-			Engine.Frame();
+		Until(() => bar.enabled);
 		for (int i = 0; i < presses && bar.enabled; i++)
 			Space();
-		while (bar.enabled)
-			Engine.Frame();
+		Until(() => !bar.enabled);
 		return Find<ParalexBackgroundScript>();
 	}
 }

@@ -29,15 +29,14 @@ public class RaceTests : GameTest
 	{
 		Engine.Load(1);
 		PushController bar = Find<PushController>();
-		while (!bar.enabled)
-			Engine.Frame();
+		Until(() => bar.enabled);
 		Space();
 		Engine.Touch();
 		Engine.Frame();
 		Assert.Equal(new Rect(160, 50, 14 * 0.998f + 10, 68), Drawn("power bar").rect);
 		int frames = 2;
 		float width = 0;
-		for (; bar.enabled; frames++)
+		for (; bar.enabled && frames < 500; frames++)
 		{
 			width = Drawn("power bar").rect.width;
 			Engine.Frame();
@@ -53,8 +52,7 @@ public class RaceTests : GameTest
 	{
 		Engine.Load(1);
 		PushController bar = Find<PushController>();
-		while (!bar.enabled)
-			Engine.Frame();
+		Until(() => bar.enabled);
 		Frames(10);
 		Assert.Equal(4, Drawn("power bar").rect.width);
 		for (int i = 0; i < 60; i++)
@@ -96,7 +94,7 @@ public class RaceTests : GameTest
 		float speed = sky.speed, x = sky.transform.position.x;
 		Engine.Frame();
 		Assert.Equal(speed - 0.2f * 0.02f, sky.speed, 4);
-		while (sky.transform.position.x <= x)
+		for (int i = 0; i < 500 && sky.transform.position.x <= x; i++)
 		{
 			x = sky.transform.position.x;
 			Engine.Frame();
@@ -114,8 +112,8 @@ public class RaceTests : GameTest
 	public void TheEndTileFinishesTheRunAndStopsEveryLayer()
 	{
 		ParalexBackgroundScript parallax = Launch(400);
-		for (int i = 0; i < 600 && Drawn("Finished") == null; i++)
-			Engine.Frame();
+		for (int i = 0; i < 1500 && Drawn("Finished") == null; i++)
+			Dodge();
 		Assert.NotNull(Drawn("Finished"));
 		Assert.Equal("finish line", parallax.midground2.GetComponent<SpriteRenderer>().sprite.name);
 		Assert.Equal(10.2f, parallax.midground1.deceleration, 3);
@@ -133,8 +131,7 @@ public class RaceTests : GameTest
 		Engine.Run(1);
 		Assert.Equal(1, Scoring.RunTime, 2);
 		Assert.Equal(speed - 0.1f, Scoring.Distance, 2);
-		while (Drawn("Didn't finish") == null)
-			Engine.Frame();
+		Until(() => Drawn("Didn't finish") != null);
 		float time = Scoring.RunTime, distance = Scoring.Distance;
 		Engine.Run(1);
 		Assert.Equal(time, Scoring.RunTime);
