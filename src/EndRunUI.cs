@@ -53,6 +53,8 @@ public class EndRunUI : MonoBehaviour
             m_MsgText = "Finished";
             break;
         }
+        // The high-score table reads the result from Scoring.
+        Scoring.Result = RunResult;
 
         // Stops scoring so the shown numbers freeze.
         m_scoring.enabled = false;
