@@ -4,21 +4,6 @@ using Xunit;
 
 public class CollisionTests : GameTest
 {
-	static GameObject Tub { get { return Find("Bathtub"); } }
-
-	/// <summary>
-	/// A copy of a spawner prefab, moved onto the tub once its Start has sent it to x = 18; returns
-	/// after the step that applies the forces of the touch.
-	/// </summary>
-	static GameObject AtTheTub(GameObject prefab)
-	{
-		var copy = (GameObject)Object.Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity);
-		Engine.Frame();
-		copy.transform.position = Tub.transform.position;
-		Frames(2);
-		return copy;
-	}
-
 	[Fact]
 	public void MenuMenHopTheMusicLoopsAndTheMenuFadesIn()
 	{

@@ -70,10 +70,25 @@ public abstract class GameTest : IDisposable
 		Assert.True(done());
 	}
 
+	protected static GameObject Tub { get { return Find("Bathtub"); } }
+
+	/// <summary>
+	/// A copy of a spawner prefab, moved onto the tub once its Start has sent it to x = 18; returns
+	/// after the step that applies the forces of the touch.
+	/// </summary>
+	protected static GameObject AtTheTub(GameObject prefab)
+	{
+		var copy = (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity);
+		Engine.Frame();
+		copy.transform.position = Tub.transform.position;
+		Frames(2);
+		return copy;
+	}
+
 	/// <summary>One frame, pressing space as a player would when a hazard is 8 to 10 units ahead of the tub.</summary>
 	protected static void Dodge()
 	{
-		float tub = Engine.Objects.First(g => g.name == "Bathtub").transform.position.x;
+		float tub = Tub.transform.position.x;
 		if (GameObject.FindGameObjectsWithTag("Hazzard").Any(h => h.transform.position.x - tub > 8 && h.transform.position.x - tub < 10))
 			Engine.Space();
 		Engine.Frame();

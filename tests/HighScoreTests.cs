@@ -43,6 +43,21 @@ public class HighScoreTests : GameTest
 		Assert.Equal(9, XDocument.Load(Saved).Root.Elements("record").Count());
 	}
 
+	[Theory]
+	[InlineData(0, "DNF")]
+	[InlineData(3, "DNQ")]
+	[InlineData(0, "FIN")]
+	public void TheTableRecordsHowTheRunEnded(int hits, string result)
+	{
+		Launch(result == "DNF" ? 0 : 400);
+		for (int i = 0; i < hits; i++)
+			AtTheTub(Find<Objectgenerator>().hazzard1);
+		for (int i = 0; i < 2000 && Engine.Scene == 1; i++)
+			Dodge();
+		Engine.Frame();
+		Assert.EndsWith(" | " + Scoring.RunTime + " | " + result, Rows().Single(r => r.Contains(" | " + Scoring.RunTime + " | ")));
+	}
+
 	[Fact]
 	public void TypedLettersBuildANameThatEnterLogs()
 	{
