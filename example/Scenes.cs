@@ -23,15 +23,14 @@ public static class Scenes
 		return Make(name, (guiX / Screen.width * 2 - 1) * 5 * 16 / 9f, (1 - guiY / Screen.height * 2) * 5);
 	}
 
-	static void MainCamera()
+	static GameObject MainCamera()
 	{
 		GameObject g = Make("Main Camera", tag: "MainCamera");
 		g.transform.position = new Vector3(0, 0, -10);
 		Camera camera = g.AddComponent<Camera>();
 		camera.orthographicSize = 5;
 		camera.aspect = 16 / 9f;
-		if (Engine.Scene == 1)
-			g.AddComponent<CameraScript>();
+		return g;
 	}
 
 	static SpriteRenderer Art(GameObject g, string sprite)
@@ -84,7 +83,7 @@ public static class Scenes
 
 	static void Race()
 	{
-		MainCamera();
+		MainCamera().AddComponent<CameraScript>();
 		PushController bar = Make("Power bar", tag: "PowerBarTag").AddComponent<PushController>();
 		bar.enabled = false;
 		bar.Max_Width = 400;

@@ -45,7 +45,7 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image) { Draw("Texture", position, image == null ? null : image.name); }
 	}
 
-	/// <summary>A horizontal group is recorded as one line, its labels joined by " | ".</summary>
+	/// <summary>Labels go in horizontal groups, each recorded as one line, its labels joined by " | ".</summary>
 	public static class GUILayout
 	{
 		static List<string> row;
@@ -63,10 +63,7 @@ namespace UnityEngine
 
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options)
 		{
-			if (row != null)
-				row.Add(text);
-			else
-				GUI.Draw("Label", default(Rect), text);
+			row.Add(text);
 		}
 	}
 

@@ -96,7 +96,7 @@ namespace UnityEngine
 			return enter <= leave;
 		}
 
-		static IEnumerable<Collider2D> Colliders()
+		static List<Collider2D> Colliders()
 		{
 			return Engine.objects.SelectMany(g => g.components.OfType<Collider2D>()).ToList();
 		}
@@ -108,7 +108,7 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			float dt = Time.fixedDeltaTime;
-			List<Collider2D> boxes = Colliders().ToList();
+			List<Collider2D> boxes = Colliders();
 			foreach (Rigidbody2D body in Engine.objects.SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
 			{
 				Vector2 force = body.force;
