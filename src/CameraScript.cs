@@ -22,9 +22,7 @@ public class CameraScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Adds the fixed timestep every rendered frame, so the intro timing follows frame rate
-		// rather than real seconds.
-		counter += Time.fixedDeltaTime;
+		counter += Time.deltaTime;
 
 		//start countdown to start
 		if (counter >= 3 && TapStart == false) 

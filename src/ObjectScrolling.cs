@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves a spawned obstacle or medal left, slowing it down, until it passes x = -18, then destroys
-/// it.
+/// Moves a spawned obstacle or medal left, slowing it down, until it passes x = -18, or x = 18 once
+/// its speed has gone negative, then destroys it.
 /// </summary>
 public class ObjectScrolling : MonoBehaviour {
 
@@ -33,7 +33,7 @@ public class ObjectScrolling : MonoBehaviour {
 		speed -= deceleration * Time.deltaTime;
 
 		//if background is off screen
-		if (transform.position.x < -18) 
+		if (transform.position.x < -18 || transform.position.x > 18) 
 		{
 			//destroy background 
 			Destroy(gameObject);
