@@ -53,7 +53,7 @@ public class HighScoreDisplay : MonoBehaviour {
 		// anywhere else.
 		m_Width = resolutions[0].width;
 
-		MonoBehaviour.print(Application.persistentDataPath);
+		print(Application.persistentDataPath);
 
 		XmlReader reader;
 		//if there is no saved initial highscores then
@@ -201,10 +201,10 @@ public class HighScoreDisplay : MonoBehaviour {
 		//indent
 		GUILayout.Space(75); 
 		//draw the elements for the titles
-		GUILayout.Label("Name", HighScoreStyle, new GUILayoutOption[] { GUILayout.Width(nameWidth) });
-		GUILayout.Label("Distance", HighScoreStyle, new GUILayoutOption[] { GUILayout.Width(distWidth) });
-		GUILayout.Label("Time", HighScoreStyle, new GUILayoutOption[] { GUILayout.Width(timeWidth) });
-		GUILayout.Label("Result", HighScoreStyle, new GUILayoutOption[] { GUILayout.Width(dnfWidth) });
+		GUILayout.Label("Name", HighScoreStyle, GUILayout.Width(nameWidth));
+		GUILayout.Label("Distance", HighScoreStyle, GUILayout.Width(distWidth));
+		GUILayout.Label("Time", HighScoreStyle, GUILayout.Width(timeWidth));
+		GUILayout.Label("Result", HighScoreStyle, GUILayout.Width(dnfWidth));
 		//end horizontal elements
 		GUILayout.EndHorizontal();
 
@@ -217,10 +217,10 @@ public class HighScoreDisplay : MonoBehaviour {
 			//indent
 			GUILayout.Space(75); 
 			//draw the elements 
-			GUILayout.Label(hs.name, HighScoreStyle,  new GUILayoutOption[] { GUILayout.Width(nameWidth) });
-			GUILayout.Label(hs.distance.ToString(), HighScoreStyle,  new GUILayoutOption[] { GUILayout.Width(distWidth) });
-			GUILayout.Label(hs.time.ToString(), HighScoreStyle,  new GUILayoutOption[] { GUILayout.Width(timeWidth) });
-			GUILayout.Label(hs.finishstate, HighScoreStyle,  new GUILayoutOption[] { GUILayout.Width(dnfWidth) });
+			GUILayout.Label(hs.name, HighScoreStyle, GUILayout.Width(nameWidth));
+			GUILayout.Label(hs.distance.ToString(), HighScoreStyle, GUILayout.Width(distWidth));
+			GUILayout.Label(hs.time.ToString(), HighScoreStyle, GUILayout.Width(timeWidth));
+			GUILayout.Label(hs.finishstate, HighScoreStyle, GUILayout.Width(dnfWidth));
 			//end horizontal elements
 			GUILayout.EndHorizontal();
 		}
