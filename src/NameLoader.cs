@@ -32,14 +32,12 @@ using UnityEngine;
             for (int i = 0; i < 3; ++i)
             {
                 int ranInt = UnityEngine.Random.Range(0, m_FirstNameString.Length);
-                TempFirst = m_FirstNameString[ranInt].ToString();
+                TempFirst = m_FirstNameString[ranInt];
 
                 ranInt = UnityEngine.Random.Range(0, m_SurnameString.Length);
-                TempSur = m_SurnameString[ranInt].ToString();
+                TempSur = m_SurnameString[ranInt];
 
-                string temp = "" + TempFirst + " " + TempSur;
-
-                Guy[i] = temp;
+                Guy[i] = TempFirst + " " + TempSur;
             }
 		
 		}
@@ -85,11 +83,9 @@ using UnityEngine;
             // The file must exist under a Resources folder, otherwise asset is null and .text
             // throws.
             TextAsset asset = (TextAsset)Resources.Load(fileName, typeof(UnityEngine.TextAsset));
-            string asset2 = asset.text;
             // Splitting on '\n' keeps any '\r' and gives a trailing empty entry if the file ends
             // in a newline.
-            string[] words = asset2.Split('\n');
-            return words;
+            return asset.text.Split('\n');
         }
 
 	}
