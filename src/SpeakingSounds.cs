@@ -14,8 +14,8 @@ public class SpeakingSounds : MonoBehaviour
         {
         // Counter keeps growing while a clip is playing, so the next line plays as soon as the
         // current clip ends.
-        Counter += 1 * Time.deltaTime;
-        Debug.Log("" + Counter.ToString());
+        Counter += Time.deltaTime;
+        Debug.Log(Counter.ToString());
         if (Counter > 8)
         {
             Debug.Log("SPEAKING!");
